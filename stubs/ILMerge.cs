@@ -33,6 +33,11 @@ namespace ILMerging {
 			set { options.AllowZeroPeKind = value; }
 		}
 
+		public bool DebugInfo {
+			get { return options.DebugInfo; }
+			set { options.DebugInfo = value; }
+		}
+
 		public bool Log {
 			get { return options.Log; }
 			set { options.Log = value; }

@@ -72,6 +72,27 @@ namespace Gilma.Tests
         }
 
         /// <summary>
+        /// Fills the form for a merge of app.exe and lib.dll into merged.exe, with signing off.
+        /// </summary>
+        protected string FillMerge()
+        {
+            string output = Path.Combine(dir, "merged.exe");
+            Get<TextBox>("textBoxOutputFilename").Text = output;
+            Get<TextBox>("textBoxPrimaryAssembly").Text = BuildAssemblies();
+            Get<ListBox>("listBoxOtherAssembies").Items.Add(Path.Combine(dir, "lib.dll"));
+            Get<CheckBox>("strongKeyCheckBox").Checked = false;
+            return output;
+        }
+
+        /// <summary>
+        /// Clicks Merge and returns the one window that the merge shows.
+        /// </summary>
+        protected string Merge()
+        {
+            return Assert.Single(CloseDialogs(() => Get<Button>("buttonMerge").PerformClick()));
+        }
+
+        /// <summary>
         /// Compiles lib.dll (type Lib.Helper) and app.exe, which calls it; returns app.exe's path.
         /// </summary>
         protected string BuildAssemblies()
@@ -84,7 +105,7 @@ namespace Gilma.Tests
 
         private static void Compile(string output, string source, params string[] references)
         {
-            CompilerParameters options = new CompilerParameters(references, output) { GenerateExecutable = output.EndsWith(".exe") };
+            CompilerParameters options = new CompilerParameters(references, output) { GenerateExecutable = output.EndsWith(".exe"), IncludeDebugInformation = true };
             CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(options, source);
             Assert.Empty(results.Errors);
         }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using Xunit;
 
@@ -94,13 +95,8 @@ namespace Gilma.Tests
         [Fact]
         public void MergeWritesTheMergedFileAndShowsItsLog()
         {
-            string output = Path.Combine(dir, "merged.exe");
-            Get<TextBox>("textBoxOutputFilename").Text = output;
-            Get<TextBox>("textBoxPrimaryAssembly").Text = BuildAssemblies();
-            Get<ListBox>("listBoxOtherAssembies").Items.Add(Path.Combine(dir, "lib.dll"));
-            Get<CheckBox>("strongKeyCheckBox").Checked = false;
-
-            string shown = Assert.Single(CloseDialogs(() => Get<Button>("buttonMerge").PerformClick()));
+            string output = FillMerge();
+            string shown = Merge();
 
             Assert.StartsWith("ILMerge output", shown);
             Assert.NotNull(Assembly.Load(File.ReadAllBytes(output)).GetType("Lib.Helper"));
@@ -110,11 +106,9 @@ namespace Gilma.Tests
         [Fact]
         public void FailedMergeShowsTheErrorInTheResultsWindow()
         {
-            Get<TextBox>("textBoxOutputFilename").Text = Path.Combine(dir, "merged.exe");
+            FillMerge();
             Get<TextBox>("textBoxPrimaryAssembly").Text = Path.Combine(dir, "missing.exe");
-            Get<CheckBox>("strongKeyCheckBox").Checked = false;
-
-            string shown = Assert.Single(CloseDialogs(() => Get<Button>("buttonMerge").PerformClick()));
+            string shown = Merge();
 
             Assert.Contains("\nError Occurred in processing", shown);
             Assert.True(form.Enabled);
@@ -138,6 +132,80 @@ namespace Gilma.Tests
             merge.PerformClick();
             Assert.NotEqual("", errors.GetError(key));
             Assert.False(File.Exists(output.Text) || File.Exists(Path.Combine(dir, "merged.log")));
+        }
+
+        [Fact]
+        public void SavedConfigurationComesBackAfterClearAndLoad()
+        {
+            SaveFileDialog save = Get<SaveFileDialog>("saveFileDialogConfiguration");
+            OpenFileDialog load = Get<OpenFileDialog>("openFileDialogConfiguration");
+            ComboBox type = Get<ComboBox>("comboBoxTargetType");
+            ListBox list = Get<ListBox>("listBoxOtherAssembies");
+            Get<TextBox>("textBoxOutputFilename").Text = "merged.exe";
+            Get<TextBox>("textBoxPrimaryAssembly").Text = "app.exe";
+            Get<TextBox>("textBoxStrongKeyLocation").Text = "key.snk";
+            list.Items.AddRange(new[] { "a.dll", "b.dll" });
+            type.SelectedItem = "Exe";
+            Get<CheckBox>("checkBoxIncludePdb").Checked = true;
+            Get<CheckBox>("zeroPeKindCheckBox").Checked = true;
+
+            save.FileName = Path.Combine(dir, "state.glm");
+            Raise(save, "OnFileOk", new CancelEventArgs());
+            Get<Button>("buttonClear").PerformClick();
+            load.FileName = save.FileName;
+            Raise(load, "OnFileOk", new CancelEventArgs());
+
+            Assert.Equal("merged.exe app.exe key.snk", Get<TextBox>("textBoxOutputFilename").Text + " " + Get<TextBox>("textBoxPrimaryAssembly").Text + " " + Get<TextBox>("textBoxStrongKeyLocation").Text);
+            Assert.Equal(new[] { "a.dll", "b.dll" }, list.Items.Cast<string>());
+            Assert.Equal("Exe", type.SelectedItem);
+            Assert.True(Get<CheckBox>("strongKeyCheckBox").Checked && Get<CheckBox>("checkBoxIncludePdb").Checked && Get<CheckBox>("zeroPeKindCheckBox").Checked);
+
+            load.FileName = Path.Combine(dir, "missing.glm");
+            Raise(load, "OnFileOk", new CancelEventArgs());
+            Assert.Equal("", Get<TextBox>("textBoxOutputFilename").Text + Get<TextBox>("textBoxPrimaryAssembly").Text);
+            Assert.Empty(list.Items);
+            Assert.Equal("Auto", type.SelectedItem);
+            Assert.False(Get<CheckBox>("strongKeyCheckBox").Checked || Get<CheckBox>("checkBoxIncludePdb").Checked || Get<CheckBox>("zeroPeKindCheckBox").Checked);
+        }
+
+        [Fact]
+        public void MergeSignsWithTheLoadedKeyOnlyWhileSigningIsOn()
+        {
+            string key = Path.Combine(dir, "key.snk"), glm = Path.Combine(dir, "state.glm");
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
+            {
+                File.WriteAllBytes(key, rsa.ExportCspBlob(true));
+            }
+            string output = FillMerge();
+            StateFile state = new StateFile { OutputFile = output, PrimaryAssembly = Get<TextBox>("textBoxPrimaryAssembly").Text, KeyFile = key };
+            state.OtherAssemblies.Add(Path.Combine(dir, "lib.dll"));
+            state.Save(glm);
+            OpenFileDialog load = Get<OpenFileDialog>("openFileDialogConfiguration");
+            load.FileName = glm;
+            Raise(load, "OnFileOk", new CancelEventArgs());
+
+            Merge();
+            Assert.Equal(new StrongNameKeyPair(File.ReadAllBytes(key)).PublicKey, AssemblyName.GetAssemblyName(output).GetPublicKey());
+
+            Get<CheckBox>("strongKeyCheckBox").Checked = false;
+            Merge();
+            Assert.Empty(AssemblyName.GetAssemblyName(output).GetPublicKey() ?? new byte[0]);
+        }
+
+        [Fact]
+        public void MergeTakesTheTargetTypeAndWritesDebugInfoOnlyWithThePdbBox()
+        {
+            string output = FillMerge();
+            Get<ComboBox>("comboBoxTargetType").SelectedItem = "Dll";
+            Merge();
+            byte[] image = File.ReadAllBytes(output);
+            // IMAGE_FILE_DLL in the characteristics of the PE file header
+            Assert.NotEqual(0, BitConverter.ToUInt16(image, BitConverter.ToInt32(image, 0x3C) + 22) & 0x2000);
+            Assert.Empty(Directory.GetFiles(dir, "merged.*db"));
+
+            Get<CheckBox>("checkBoxIncludePdb").Checked = true;
+            Merge();
+            Assert.NotEmpty(Directory.GetFiles(dir, "merged.*db"));
         }
 
         [Fact]

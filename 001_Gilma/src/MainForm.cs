@@ -231,8 +231,8 @@ namespace Gilma
                 index = indices[i];
                 this.listBoxOtherAssembies.Items.RemoveAt(index);
                 // The state list can be shorter than the list box, because it is only filled from
-                // the list box when a merge runs, so the same index is removed there only when it
-                // exists.
+                // the list box when a merge runs or a configuration is saved, so the same index is
+                // removed there only when it exists.
                 if (index < this.myStateFile.OtherAssemblies.Count)
                 {
                     this.myStateFile.OtherAssemblies.RemoveAt(index);
@@ -263,8 +263,8 @@ namespace Gilma
                 this.strongKeyCheckBox.Checked = false;
             }
             textBoxOutputFilename.Text = myStateFile.OutputFile;
-            // The target type and the include-pdb checkbox are not set from the loaded state here,
-            // so they keep their current values.
+            comboBoxTargetType.SelectedIndex = (int)myStateFile.Type;
+            checkBoxIncludePdb.Checked = myStateFile.IncludePdb;
             zeroPeKindCheckBox.Checked = myStateFile.ZeroPeKind;
 
             this.listBoxOtherAssembies.Items.Clear();
@@ -277,17 +277,40 @@ namespace Gilma
         }
 
         /// <summary>
-        /// Saves the current state object as it stands; text typed into the form reaches that
-        /// object only when a merge runs or a file is loaded.
+        /// Copies the form into the state object, then saves that object.
         /// </summary>
         private void SaveConfiguration( string filename)
         {
+            CopyFormToState();
             myStateFile.Save(filename);
         }
 
         /// <summary>
+        /// Copies every field of the form into the state object; with signing off the key file is
+        /// emptied, so the merged output is left unsigned.
+        /// </summary>
+        private void CopyFormToState()
+        {
+            myStateFile.OutputFile = textBoxOutputFilename.Text;
+            myStateFile.PrimaryAssembly = textBoxPrimaryAssembly.Text;
+            myStateFile.KeyFile = strongKeyCheckBox.Checked ? this.textBoxStrongKeyLocation.Text : string.Empty;
+
+            // add the other assemblies
+            myStateFile.OtherAssemblies.Clear();
+            string args;
+            foreach (object item in listBoxOtherAssembies.Items)
+            {
+                args = (string)item;
+                myStateFile.OtherAssemblies.Add(args);
+            }
+
+            myStateFile.ZeroPeKind = zeroPeKindCheckBox.Checked;
+            myStateFile.IncludePdb = checkBoxIncludePdb.Checked;
+        }
+
+        /// <summary>
         /// Resets the form fields only; the StateFile object keeps its earlier values until the
-        /// next merge or load.
+        /// next merge, save or load.
         /// </summary>
         private void ClearControls()
         {
@@ -312,18 +335,12 @@ namespace Gilma
             }
             else
             {   // worked out our out filename
-                // The output and primary paths are stored in the state before later checks, so a
-                // merge stopped later still leaves them updated.
-                myStateFile.OutputFile = textBoxOutputFilename.Text;
-
                 if (textBoxPrimaryAssembly.Text == string.Empty)
                 {
                     m_ErrorProvider.SetError(textBoxPrimaryAssembly, "Please enter the primary assembly filename!");
                 }
                 else
                 {   // okay, we have the primary assembly name
-                    myStateFile.PrimaryAssembly = textBoxPrimaryAssembly.Text;
-
                     // check the strong key
                     if (strongKeyCheckBox.Checked == true)
                     {
@@ -334,24 +351,9 @@ namespace Gilma
                             // which is fine here only because neither has been changed yet.
                             return;
                         }
-                        else
-                        {
-                            // With signing off, the key file already held in the state is left as
-                            // it is.
-                            myStateFile.KeyFile = this.textBoxStrongKeyLocation.Text;
-                        }
                     }
 
-                    // add the other assemblies
-                    myStateFile.OtherAssemblies.Clear();
-                    string args;
-                    foreach (object item in listBoxOtherAssembies.Items)
-                    {
-                        args = (string)item;
-                        myStateFile.OtherAssemblies.Add(args);
-                    }
-
-                    myStateFile.ZeroPeKind = zeroPeKindCheckBox.Checked;
+                    CopyFormToState();
 
                     // Disables the form for the whole merge, which runs on the UI thread, so no
                     // setting can change until Merge returns.

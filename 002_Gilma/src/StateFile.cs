@@ -126,6 +126,7 @@ namespace Gilma {
 			merger.SetInputAssemblies(assemblies);
 			merger.OutputFile = outputFile;
 			merger.AllowZeroPeKind = myZeroPeKind;
+			merger.DebugInfo = includePdb;
 			merger.Log = true;
 			// An empty key file leaves the merged output unsigned.
 			if( keyFile.Length > 0 ) { merger.KeyFile = keyFile; }
