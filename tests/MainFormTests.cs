@@ -112,6 +112,10 @@ namespace Gilma.Tests
 
             Assert.Contains("\nError Occurred in processing", shown);
             Assert.True(form.Enabled);
+
+            // an output name too short to lose its extension for the log name
+            Get<TextBox>("textBoxOutputFilename").Text = "abc";
+            Assert.Contains("\nError Occurred in processing", Merge());
         }
 
         [Fact]

@@ -329,6 +329,8 @@ namespace Gilma
         {
             // Each missing required field stops the merge and marks the text box with an error
             // icon; checks run in order output, primary, key, so only the first gap is reported.
+            // Marks from an earlier merge are cleared first.
+            m_ErrorProvider.Clear();
             if (textBoxOutputFilename.Text == string.Empty)
             {
                 m_ErrorProvider.SetError(textBoxOutputFilename, "Please enter the output filename!");
@@ -373,6 +375,7 @@ namespace Gilma
                         MergeResultsForm mergeResults = new MergeResultsForm();
                         mergeResults.setContent(text);
                         mergeResults.ShowDialog(this);
+                        mergeResults.Dispose();
                     }
 
                     this.Enabled = true;

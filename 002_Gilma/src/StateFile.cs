@@ -80,8 +80,8 @@ namespace Gilma {
 				// resolved.
 				settings.DtdProcessing = DtdProcessing.Prohibit;
 				settings.XmlResolver = null;
-				sf = (StateFile)xser.Deserialize(XmlReader.Create(tr, settings));
-				tr.Close();
+				try { sf = (StateFile)xser.Deserialize(XmlReader.Create(tr, settings)); }
+				finally { tr.Close(); }
 			}else {
 				// A missing file yields default settings instead of an error.
 				sf = new StateFile();
@@ -130,13 +130,13 @@ namespace Gilma {
 			merger.Log = true;
 			// An empty key file leaves the merged output unsigned.
 			if( keyFile.Length > 0 ) { merger.KeyFile = keyFile; }
-			// Drops the last four characters of the output name, e.g. "app.dll" becomes "app.log";
-			// a name shorter than four characters throws here, outside the try block.
-			merger.LogFile = OutputFile.Remove(outputFile.Length-4)+".log";
 
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			StreamReader sr = null;
 			try {
+				// Drops the last four characters of the output name, e.g. "app.dll" becomes "app.log";
+				// a name shorter than four characters is reported as an error.
+				merger.LogFile = OutputFile.Remove(outputFile.Length-4)+".log";
 				// Deleting the old log first means the text read back holds only this run's
 				// output.
 				if( File.Exists(merger.LogFile) ) {
@@ -148,7 +148,7 @@ namespace Gilma {
 				do{
 					temp = sr.ReadLine();
 					sb.Append(temp);
-					sb.Append("\n");
+					if( temp != null ) { sb.Append("\n"); }
 				}while(temp != null);
 				sr.Close();
 			}catch(Exception e) {
