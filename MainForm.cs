@@ -14,7 +14,7 @@ namespace Gilma
     public class MainForm : Form
     {
         private OpenFileDialog openFileDialogKeyFileLocation;
-        private Label labelProgramLocation;
+        private Label labelStrongKeyLocation;
         private TextBox textBoxStrongKeyLocation;
         private Label labelOutputFilename;
         private TextBox textBoxOutputFilename;
@@ -39,7 +39,7 @@ namespace Gilma
         private StateFile myStateFile = new StateFile();
         private Button buttonClear;
         private Button buttonCancel;
-        private Label label1;
+        private Label labelPrimaryAssembly;
         private ContextMenu contextMenuOtherAssemblies;
         private MenuItem menuItemOtherAssembliesAdd;
         private MenuItem menuItemOtherAssembliesRemove;
@@ -405,7 +405,7 @@ namespace Gilma
         /// </summary>
         private void MyDragDrop(object sender, DragEventArgs args)
         {
-            string result = IsSingleFile(args);
+            string result = GetSingleFile(args);
             if (result == null)
                 return;
 
@@ -429,7 +429,7 @@ namespace Gilma
 
         private void MyDragOver(DragEventArgs args)
         {
-            if (IsSingleFile(args) != null)
+            if (GetSingleFile(args) != null)
                 args.Effect = DragDropEffects.Copy;
             else
                 args.Effect = DragDropEffects.None;
@@ -439,7 +439,7 @@ namespace Gilma
         /// Returns the path only when exactly one existing file is dropped; several files, a folder
         /// or other data give null.
         /// </summary>
-        private string IsSingleFile(DragEventArgs args)
+        private string GetSingleFile(DragEventArgs args)
         {
             if (args.Data.GetDataPresent(DataFormats.FileDrop, true) == true)
             {
@@ -504,7 +504,7 @@ namespace Gilma
             this.components = new System.ComponentModel.Container();
             this.buttonBrowseStrongKeyLocation = new System.Windows.Forms.Button();
             this.openFileDialogKeyFileLocation = new System.Windows.Forms.OpenFileDialog();
-            this.labelProgramLocation = new System.Windows.Forms.Label();
+            this.labelStrongKeyLocation = new System.Windows.Forms.Label();
             this.textBoxStrongKeyLocation = new System.Windows.Forms.TextBox();
             this.labelOutputFilename = new System.Windows.Forms.Label();
             this.textBoxOutputFilename = new System.Windows.Forms.TextBox();
@@ -533,7 +533,7 @@ namespace Gilma
             this.labelTargetType = new System.Windows.Forms.Label();
             this.openFileDialogConfiguration = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialogConfiguration = new System.Windows.Forms.SaveFileDialog();
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelPrimaryAssembly = new System.Windows.Forms.Label();
             this.strongKeyCheckBox = new System.Windows.Forms.CheckBox();
             this.m_ErrorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.zeroPeKindCheckBox = new System.Windows.Forms.CheckBox();
@@ -557,13 +557,13 @@ namespace Gilma
             this.openFileDialogKeyFileLocation.Filter = "Key files (*.snk;*.pfx)|*.snk;*.pfx|All files| *.*";
             this.openFileDialogKeyFileLocation.FileOk += new System.ComponentModel.CancelEventHandler(this.openFileDialogKeyFileLocation_FileOk);
             // 
-            // labelProgramLocation
+            // labelStrongKeyLocation
             // 
-            this.labelProgramLocation.Location = new System.Drawing.Point(5, 253);
-            this.labelProgramLocation.Name = "labelProgramLocation";
-            this.labelProgramLocation.Size = new System.Drawing.Size(268, 19);
-            this.labelProgramLocation.TabIndex = 1;
-            this.labelProgramLocation.Text = "Strong Key Location:";
+            this.labelStrongKeyLocation.Location = new System.Drawing.Point(5, 253);
+            this.labelStrongKeyLocation.Name = "labelStrongKeyLocation";
+            this.labelStrongKeyLocation.Size = new System.Drawing.Size(268, 19);
+            this.labelStrongKeyLocation.TabIndex = 1;
+            this.labelStrongKeyLocation.Text = "Strong Key Location:";
             // 
             // textBoxStrongKeyLocation
             // 
@@ -823,13 +823,13 @@ namespace Gilma
             this.saveFileDialogConfiguration.Filter = "Gilma file (*.glm)|*.glm";
             this.saveFileDialogConfiguration.FileOk += new System.ComponentModel.CancelEventHandler(this.saveFileDialogConfiguration_FileOk);
             // 
-            // label1
+            // labelPrimaryAssembly
             // 
-            this.label1.Location = new System.Drawing.Point(7, 55);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(268, 18);
-            this.label1.TabIndex = 21;
-            this.label1.Text = "Primary Assembly:";
+            this.labelPrimaryAssembly.Location = new System.Drawing.Point(7, 55);
+            this.labelPrimaryAssembly.Name = "labelPrimaryAssembly";
+            this.labelPrimaryAssembly.Size = new System.Drawing.Size(268, 18);
+            this.labelPrimaryAssembly.TabIndex = 21;
+            this.labelPrimaryAssembly.Text = "Primary Assembly:";
             // 
             // strongKeyCheckBox
             // 
@@ -878,10 +878,10 @@ namespace Gilma
             this.Controls.Add(this.textBoxStrongKeyLocation);
             this.Controls.Add(this.buttonBrowseOutputFilename);
             this.Controls.Add(this.labelOutputFilename);
-            this.Controls.Add(this.labelProgramLocation);
+            this.Controls.Add(this.labelStrongKeyLocation);
             this.Controls.Add(this.buttonBrowseStrongKeyLocation);
             this.Controls.Add(this.buttonMerge);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.labelPrimaryAssembly);
             this.Name = "MainForm";
             this.Text = "Gilma - GUI for the ILMerge Application";
             this.groupBoxFile.ResumeLayout(false);
