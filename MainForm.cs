@@ -3,7 +3,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -151,14 +150,11 @@ namespace Gilma
         /// </summary>
         private void openFileAddAssemblies_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            string generic;
-
             foreach(string file in this.openFileAddAssemblies.FileNames)
             {
-                generic = file;
-                if (this.listBoxOtherAssembies.Items.Contains(generic) == false)
+                if (this.listBoxOtherAssembies.Items.Contains(file) == false)
                 {
-                    this.listBoxOtherAssembies.Items.Add (generic);
+                    this.listBoxOtherAssembies.Items.Add (file);
                 }
             }
         }
@@ -206,11 +202,10 @@ namespace Gilma
 
         private void comboBoxTargetType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int targetType = comboBoxTargetType.SelectedIndex;
             // The selected index is cast straight to StateFile.TargetType, so the combo box items
             // must stay in the same order as that enum's names; ClearControls binds the names for
             // this reason.
-            myStateFile.Type = (StateFile.TargetType)targetType;
+            myStateFile.Type = (StateFile.TargetType)comboBoxTargetType.SelectedIndex;
         }
 
         private void buttonClear_Click(object sender, EventArgs e)
@@ -268,11 +263,9 @@ namespace Gilma
             zeroPeKindCheckBox.Checked = myStateFile.ZeroPeKind;
 
             this.listBoxOtherAssembies.Items.Clear();
-            string generic;
             foreach(string file in myStateFile.OtherAssemblies)
             {
-                generic = file;
-                this.listBoxOtherAssembies.Items.Add(generic);
+                this.listBoxOtherAssembies.Items.Add(file);
             }
         }
 
@@ -297,11 +290,9 @@ namespace Gilma
 
             // add the other assemblies
             myStateFile.OtherAssemblies.Clear();
-            string args;
-            foreach (object item in listBoxOtherAssembies.Items)
+            foreach (string item in listBoxOtherAssembies.Items)
             {
-                args = (string)item;
-                myStateFile.OtherAssemblies.Add(args);
+                myStateFile.OtherAssemblies.Add(item);
             }
 
             myStateFile.ZeroPeKind = zeroPeKindCheckBox.Checked;
@@ -362,8 +353,7 @@ namespace Gilma
                     this.Enabled = false;
                     this.Cursor = Cursors.WaitCursor;
 
-                    StringBuilder sb = myStateFile.Merge();
-                    string text = sb.ToString();
+                    string text = myStateFile.Merge().ToString();
 
                     // we didn't have an error
                     if( text.Contains("Error") == false )
@@ -469,17 +459,15 @@ namespace Gilma
         /// </summary>
         private void listBoxOtherAssembies_DragDrop(object sender, DragEventArgs e)
         {
-            string result = null;
             if (e.Data.GetDataPresent(DataFormats.FileDrop, true) == true)
             {
                 string[] fileNames = e.Data.GetData(DataFormats.FileDrop, true) as string[];
 
                 for (int i = 0; i < fileNames.Length; ++i)
                 {
-                    result = fileNames[i];
-                    if (this.listBoxOtherAssembies.Items.Contains(result) == false)
+                    if (this.listBoxOtherAssembies.Items.Contains(fileNames[i]) == false)
                     {
-                        this.listBoxOtherAssembies.Items.Add(result);
+                        this.listBoxOtherAssembies.Items.Add(fileNames[i]);
                     }
                 }
             }
